@@ -1,0 +1,7 @@
+using GooglePlayGames.BasicApi.Multiplayer;
+
+namespace GooglePlayGames.BasicApi
+{
+    public delegate void InvitationReceivedDelegate(
+        Invitation invitation, bool shouldAutoAccept); 
+}

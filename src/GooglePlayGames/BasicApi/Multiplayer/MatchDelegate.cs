@@ -1,0 +1,5 @@
+namespace GooglePlayGames.BasicApi.Multiplayer
+{
+    public delegate void MatchDelegate(TurnBasedMatch match,
+        bool shouldAutoLaunch);
+}
