@@ -795,7 +795,7 @@ public class BlackJack : MonoBehaviour {
 			{
 				licznikbet3b++;
 				bet3b = bet3b*2;
-				kasa -= bet3b;
+				kasa -= bet3b/2;
 				PlayerPrefs.SetInt("coiny", kasa);
 				LosowanieGracza();
 			}
@@ -809,7 +809,7 @@ public class BlackJack : MonoBehaviour {
 				licznikbet3a++;
 				SplitButton3.SetActive(false);
 				bet3a = bet3a*2;
-				kasa -= bet3a;
+				kasa -= bet3a/2;
 				PlayerPrefs.SetInt("coiny", kasa);
 				LosowanieGracza();
 			}
@@ -821,7 +821,7 @@ public class BlackJack : MonoBehaviour {
 			{
 				licznikbet2b++;
 				bet2b = bet2b*2;
-				kasa -= bet2b;
+				kasa -= bet2b/2;
 				PlayerPrefs.SetInt("coiny", kasa);
 				LosowanieGracza();
 			}
@@ -834,7 +834,7 @@ public class BlackJack : MonoBehaviour {
 				licznikbet2a++;
 				SplitButton2.SetActive(false);
 				bet2a = bet2a*2;
-				kasa -= bet2a;
+				kasa -= bet2a/2;
 				PlayerPrefs.SetInt("coiny", kasa);
 				LosowanieGracza();
 			}
@@ -846,7 +846,7 @@ public class BlackJack : MonoBehaviour {
 			{
 				licznikbet1b++;
 				bet1b = bet1b*2;
-				kasa -= bet1b;
+				kasa -= bet1b/2;
 				PlayerPrefs.SetInt("coiny", kasa);
 				LosowanieGracza();
 			}
@@ -859,7 +859,7 @@ public class BlackJack : MonoBehaviour {
 				licznikbet1a++;
 				SplitButton1.SetActive(false);
 				bet1a = bet1a*2;
-				kasa -= bet1a;
+				kasa -= bet1a/2;
 				PlayerPrefs.SetInt("coiny", kasa);
 				LosowanieGracza();
 			}
@@ -1664,7 +1664,7 @@ public class BlackJack : MonoBehaviour {
 		{
 			GPgamesScript.Instance.checkBetAchive(3);
 		}
-		if(bet1a == 75000000 || bet2a == 75000000 || bet3a == 75000000)
+		if(bet1a == Stawki[Stawki.Length - 1] || bet2a == Stawki[Stawki.Length - 1] || bet3a == Stawki[Stawki.Length - 1])
 		{
 			GPgamesScript.Instance.checkBetAchive(2);
 		}

@@ -181,13 +181,14 @@ public class MenuController : MonoBehaviour {
 	}
 	/// <summary>
 	/// Bursts 30 particles, then stops the tween and hides the sprite so the next collect can start
-	/// it again.
+	/// it again, and shows the new money.
 	/// </summary>
 	public void TweenCoinDisable()
 	{
 		coinParticle.Emit(30);
 		coin.GetComponent<TweenPosition>().enabled = false;
 		coin.GetComponent<UI2DSprite>().enabled = false;
+		TweenMoneyUpdate();
 	}
 	/// <summary>
 	/// Saves on every change so the balance survives a quit. The label is not updated here.
