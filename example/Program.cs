@@ -51,6 +51,7 @@ public static class Host
 				menu.nazwaPaczki = "com.example.blackjack";
 				menu.coin.AddComponent<UI2DSprite>().sprite2D = new Sprite { name = "coin" };
 				var tween = menu.coin.AddComponent<TweenPosition>();
+				tween.from = new Vector3(0, -0.4f, 0);
 				tween.to = new Vector3(0, 0.8f, 0);
 				tween.onFinished = menu.TweenCoinDisable;
 				tween.enabled = false;

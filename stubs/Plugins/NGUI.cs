@@ -38,8 +38,8 @@ public class TweenPosition : MonoBehaviour
 {
 	public Vector3 from;
 	public Vector3 to;
-	public float duration = 1f;
 	public Action onFinished;
+	const float duration = 1f;
 	float factor;
 
 	void OnEnable()
