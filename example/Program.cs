@@ -180,10 +180,11 @@ public static class Host
 		var lines = new List<string>();
 		foreach (var o in Engine.objects.Where(o => o.activeInHierarchy))
 		{
+			var label = o.GetComponent<UILabel>();
 			var sprite = o.GetComponent<UI2DSprite>();
 			var grid = o.GetComponent<UIGrid>();
-			if (o.GetComponent<UILabel>() != null)
-				lines.Add(o.name + ": " + o.GetComponent<UILabel>().text);
+			if (label != null)
+				lines.Add(o.name + ": " + label.text);
 			else if (grid != null)
 				lines.Add(o.name + ": " + string.Join(" ", Enumerable.Range(0, o.transform.childCount).Select(i => o.transform.GetChild(i).gameObject.GetComponent<UI2DSprite>().sprite2D.name)));
 			else if (sprite != null && sprite.enabled && o.transform.parent == null)
