@@ -120,7 +120,7 @@ public static class Host
 	{
 		foreach (var pair in list.Split(' ').Select(p => p.Split(':')))
 		{
-			var button = Engine.objects.FirstOrDefault(o => o.name == pair[0]);
+			var button = Find(pair[0]);
 			if (button == null)
 			{
 				button = new GameObject(pair[0]);
