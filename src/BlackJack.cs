@@ -783,7 +783,8 @@ public class BlackJack : MonoBehaviour {
 	/// <summary>
 	/// Doubles the hand that currently has the turn, following the same precedence as
 	/// LosowanieGracza. The check requires the balance to cover twice the current bet. Doubling
-	/// draws exactly one card through LosowanieGracza. The split button for that spot is hidden
+	/// draws exactly one card through LosowanieGracza, and a hand that card leaves open stands
+	/// through Passuje. The split button for that spot is hidden
 	/// because a doubled hand can no longer split.
 	/// </summary>
 	public void DoubleFunc ()
@@ -798,6 +799,7 @@ public class BlackJack : MonoBehaviour {
 				kasa -= bet3b/2;
 				PlayerPrefs.SetInt("coiny", kasa);
 				LosowanieGracza();
+				if(stawka3b){Passuje();}
 			}
 
 		}
@@ -812,6 +814,7 @@ public class BlackJack : MonoBehaviour {
 				kasa -= bet3a/2;
 				PlayerPrefs.SetInt("coiny", kasa);
 				LosowanieGracza();
+				if(stawka3a){Passuje();}
 			}
 		}
 		else if(stawka2b && !stawka3a && !stawka3b)
@@ -824,6 +827,7 @@ public class BlackJack : MonoBehaviour {
 				kasa -= bet2b/2;
 				PlayerPrefs.SetInt("coiny", kasa);
 				LosowanieGracza();
+				if(stawka2b){Passuje();}
 			}
 		}
 		else if(stawka2a && !stawka2b && !stawka3a && !stawka3b)
@@ -837,6 +841,7 @@ public class BlackJack : MonoBehaviour {
 				kasa -= bet2a/2;
 				PlayerPrefs.SetInt("coiny", kasa);
 				LosowanieGracza();
+				if(stawka2a){Passuje();}
 			}
 		}
 		else if(stawka1b && !stawka2a && !stawka2b && !stawka3a && !stawka3b)
@@ -849,6 +854,7 @@ public class BlackJack : MonoBehaviour {
 				kasa -= bet1b/2;
 				PlayerPrefs.SetInt("coiny", kasa);
 				LosowanieGracza();
+				if(stawka1b){Passuje();}
 			}
 		}
 		else if(stawka1a && !stawka1b && !stawka2a && !stawka2b && !stawka3a && !stawka3b)
@@ -862,6 +868,7 @@ public class BlackJack : MonoBehaviour {
 				kasa -= bet1a/2;
 				PlayerPrefs.SetInt("coiny", kasa);
 				LosowanieGracza();
+				if(stawka1a){Passuje();}
 			}
 		}
 	}
@@ -976,9 +983,12 @@ public class BlackJack : MonoBehaviour {
 				// Spot 3 ends the round only when neither spot further left is still waiting.
 				if(!stawka2a && !stawka1a){SprawdzenieKrupiera();}
 				stawka3a = false;
-				Tlo2a.GetComponent<UI2DSprite>().sprite2D = kafelka3;
 				pktbg3a.GetComponent<UI2DSprite>().sprite2D = kafelka1m;
-				pktbg2a.GetComponent<UI2DSprite>().sprite2D = kafelka3m;
+				if(!blackjack2a)
+				{
+					Tlo2a.GetComponent<UI2DSprite>().sprite2D = kafelka3;
+					pktbg2a.GetComponent<UI2DSprite>().sprite2D = kafelka3m;
+				}
 
 				if(stawka2a && !blackjack2a)
 				{
@@ -1089,9 +1099,12 @@ public class BlackJack : MonoBehaviour {
 				}
 				
 				stawka3a = false;
-				Tlo2a.GetComponent<UI2DSprite>().sprite2D = kafelka3;
 				pktbg3a.GetComponent<UI2DSprite>().sprite2D = kafelka1m;
-				pktbg2a.GetComponent<UI2DSprite>().sprite2D = kafelka3m;
+				if(!blackjack2a)
+				{
+					Tlo2a.GetComponent<UI2DSprite>().sprite2D = kafelka3;
+					pktbg2a.GetComponent<UI2DSprite>().sprite2D = kafelka3m;
+				}
 				if(stawka2a && !blackjack2a)
 				{
 					Tlo2a.GetComponent<UI2DSprite>().sprite2D = kafelka3;

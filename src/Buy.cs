@@ -69,11 +69,11 @@ public class Buy : MonoBehaviour {
 
 	}
 	/// <summary>
-	/// Persists under "coiny", the same key Menu and Wungiel write.
+	/// Adds to the balance saved under "coiny", the same key Menu and Wungiel write, and persists it.
 	/// </summary>
 	public void addMoney(int val)
 	{
-		kasa += val;
+		kasa = PlayerPrefs.GetInt ("coiny", 5000) + val;
 		PlayerPrefs.SetInt ("coiny", kasa);
 	}
 }

@@ -175,6 +175,7 @@ public class MenuController : MonoBehaviour {
 			PlayerPrefs.SetString ("SavedTime", newSavedTime.ToString ());
 			checkCollectStatus ();
 			// monety
+			coin.GetComponent<UI2DSprite>().enabled = true;
 			coin.GetComponent<TweenPosition>().enabled = true;
 			collectCounterEnabled = true;
 		}

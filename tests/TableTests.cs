@@ -75,9 +75,9 @@ public class TableTests : Play
 	public void DoubleTakesOnlyTheAddedStakeAndDrawsOneCard()
 	{
 		Table();
-		Deal("Bet1", "piec", "szesc", "dziesiec", "siedem", "dziesiec");
+		Deal("Bet1", "piec", "szesc", "dziesiec", "siedem", "osiem");
 		Host.Tap("DoubleButton");
-		Shows("labelbet1a: 200", "labelkasa: 4800", "Grid1a: piec_pik szesc_pik dziesiec_pik");
+		Shows("labelbet1a: 200", "labelkasa: 4800", "Grid1a: piec_pik szesc_pik osiem_pik");
 		Host.Wait(1.5);
 		Shows("labelwin: 400", "labelkasa: 5200");
 	}
