@@ -72,10 +72,8 @@ public class GPgamesScript : MonoBehaviour {
 		int savedScore = PlayerPrefs.GetInt ("Wallet_LB",-1);
 		if (scores > savedScore) {
 			PlayerPrefs.SetInt ("Wallet_LB",scores);
-			// Widens to the long that ReportScore takes; an int always fits.
-			long gpostat = System.Convert.ToInt64(scores); 
 			if (Social.localUser.authenticated) {
-				Social.ReportScore (gpostat, "YOUR_WALLET_LEADERBOARD_ID", (bool success) => {
+				Social.ReportScore (scores, "YOUR_WALLET_LEADERBOARD_ID", (bool success) => {
 			});
 			}
 		}
@@ -88,9 +86,8 @@ public class GPgamesScript : MonoBehaviour {
 		int savedScore = PlayerPrefs.GetInt ("BiggestWin_LB",-1);
 		if (scores > savedScore) {
 			PlayerPrefs.SetInt ("BiggestWin_LB",scores);
-			long gpostat = System.Convert.ToInt64(scores); 
 			if (Social.localUser.authenticated) {
-				Social.ReportScore (gpostat, "YOUR_BIGGEST_WIN_LEADERBOARD_ID", (bool success) => {
+				Social.ReportScore (scores, "YOUR_BIGGEST_WIN_LEADERBOARD_ID", (bool success) => {
 			});
 			}
 		}
