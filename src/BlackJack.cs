@@ -1885,7 +1885,7 @@ public class BlackJack : MonoBehaviour {
 		else if(stawka2a)
 		{
 			Tlo2a.GetComponent<UI2DSprite>().sprite2D = kafelka1;
-			pktbg2a.GetComponent<UI2DSprite>().sprite2D = kafelka1m;;
+			pktbg2a.GetComponent<UI2DSprite>().sprite2D = kafelka1m;
 			stawka2a = false;
 			if(stawka1a && !blackjack1a)
 			{

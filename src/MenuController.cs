@@ -51,7 +51,7 @@ public class MenuController : MonoBehaviour {
 		startTime = DateTime.Now;
 		money = PlayerPrefs.GetInt ("Money", 1000);
 		// "#,###,##0" groups thousands and shows 0 for zero, so 1234567 shows 1,234,567.
-		moneyLabel.text = "" + money.ToString ("#,###,##0");
+		moneyLabel.text = money.ToString ("#,###,##0");
 		long savedDateTime = Convert.ToInt64 (PlayerPrefs.GetString("SavedTime", "-1"));
 		if (savedDateTime == -1) {
 			long newSavedTime = startTime.ToBinary ();
