@@ -12,7 +12,7 @@ public static class Host
 {
 	static bool menuController;
 	static Dictionary<GameObject, Action> taps = new Dictionary<GameObject, Action>();
-	static Type[] shown = { typeof(UILabel), typeof(Camera), typeof(ParticleSystem), typeof(AudioSource) };
+	static Type[] componentTypes = { typeof(UILabel), typeof(Camera), typeof(ParticleSystem), typeof(AudioSource) };
 	// The card faces in the ID order of BlackJack.Tasowanie, four colours each.
 	public static string[] figures = { "dwa", "trzy", "cztery", "piec", "szesc", "siedem", "osiem", "dziewiec", "dziesiec", "walet", "dama", "krol", "as" };
 
@@ -108,7 +108,7 @@ public static class Host
 				f.SetValue(script, new Sprite { name = f.Name });
 			else if (f.FieldType == typeof(GameObject))
 				f.SetValue(script, new GameObject(f.Name));
-			else if (shown.Contains(f.FieldType))
+			else if (componentTypes.Contains(f.FieldType))
 				f.SetValue(script, typeof(GameObject).GetMethod("AddComponent").MakeGenericMethod(f.FieldType).Invoke(new GameObject(f.Name), null));
 		}
 		return script;

@@ -100,8 +100,8 @@ public class GPgamesScript : MonoBehaviour {
 	{
 		if( score == 5)
 		{
-			int savedScore = PlayerPrefs.GetInt("achive1",-1);
-			if(savedScore == -1)
+			int savedAchive = PlayerPrefs.GetInt("achive1",-1);
+			if(savedAchive == -1)
 			{
 				reportAchievement("YOUR_ACHIEVEMENT_1_ID");
 				PlayerPrefs.SetInt("achive1",1);
@@ -110,8 +110,8 @@ public class GPgamesScript : MonoBehaviour {
 		}
 		else if( score == 4)
 		{
-			int savedScore = PlayerPrefs.GetInt("achive2",-1);
-			if(savedScore == -1)
+			int savedAchive = PlayerPrefs.GetInt("achive2",-1);
+			if(savedAchive == -1)
 			{
 				reportAchievement("YOUR_ACHIEVEMENT_2_ID");
 				PlayerPrefs.SetInt("achive2",1);
@@ -119,8 +119,8 @@ public class GPgamesScript : MonoBehaviour {
 		}
 		else if( score == 3)
 		{
-			int savedScore = PlayerPrefs.GetInt("achive3",-1);
-			if(savedScore == -1)
+			int savedAchive = PlayerPrefs.GetInt("achive3",-1);
+			if(savedAchive == -1)
 			{
 				reportAchievement("YOUR_ACHIEVEMENT_3_ID");
 				PlayerPrefs.SetInt("achive3",1);
@@ -129,8 +129,8 @@ public class GPgamesScript : MonoBehaviour {
 		}
 		else if( score == 2)
 		{
-			int savedScore = PlayerPrefs.GetInt("achive4",-1);
-			if(savedScore == -1)
+			int savedAchive = PlayerPrefs.GetInt("achive4",-1);
+			if(savedAchive == -1)
 			{
 				reportAchievement("YOUR_ACHIEVEMENT_4_ID");
 				PlayerPrefs.SetInt("achive4",1);
@@ -138,8 +138,8 @@ public class GPgamesScript : MonoBehaviour {
 		}
 		else if( score == 1)
 		{
-			int savedScore = PlayerPrefs.GetInt("achive5",-1);
-			if(savedScore == -1)
+			int savedAchive = PlayerPrefs.GetInt("achive5",-1);
+			if(savedAchive == -1)
 			{
 				reportAchievement("YOUR_ACHIEVEMENT_5_ID");
 				PlayerPrefs.SetInt("achive5",1);

@@ -120,14 +120,14 @@ public class Menu : MonoBehaviour {
 		Debug.Log ("Save date: " + dTW);
 		DateTime dTWpH = dTW.AddHours(4);
 			// Exactly four hours after the save, neither branch does anything.
-			int id = DateTime.Compare(dTWpH,startTime);
-			if (id < 0)
+			int comparison = DateTime.Compare(dTWpH,startTime);
+			if (comparison < 0)
 			{
 			collectLabel.text = "COLLECT";
 			NGUITools.SetActive (collectButton, true);
 			NGUITools.SetActive (collectLabel.gameObject, false);
 			}
-			else if (id == 0)
+			else if (comparison == 0)
 			{
 			}
 			else

@@ -71,13 +71,13 @@ public class MenuController : MonoBehaviour {
 		DateTime dTW = DateTime.FromBinary (saveTime);
 		Debug.Log ("Save date: " + dTW);
 		DateTime dTWpH = dTW.AddHours(4);
-		int id = DateTime.Compare(dTWpH,startTime);
+		int comparison = DateTime.Compare(dTWpH,startTime);
 		// Cooldown over: the label becomes the prompt and the counter stays off.
-		if (id < 0)
+		if (comparison < 0)
 		{
 			collectLabel.text = "COLLECT";
 		}
-		else if (id == 0)
+		else if (comparison == 0)
 		{
 		}
 		else
