@@ -1770,7 +1770,8 @@ public class BlackJack : MonoBehaviour {
 
     /// <summary>
     /// Dealer draws one card at a time and recurses until the soft-adjusted total reaches at least
-    /// 17, then settles. The recursion ends because every draw adds at least 2.
+    /// 17, then settles. The recursion ends because every draw adds at least 2 to the sum of the
+    /// cards, and each ace can take only 10 off it.
     /// </summary>
     public void LosowanieKrupiera()
     {

@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Menu-scene singleton set in Start, so calls made before this object's first frame find instance
-/// null.
+/// A singleton set in Start, in the menu and the table alike, so calls made before this object's
+/// first frame find instance null.
 /// </summary>
 public class Buy : MonoBehaviour {
 	public static Buy instance;
